@@ -1,0 +1,83 @@
+using UnityEngine;
+
+
+using DarkTonic.MasterAudio;
+
+
+
+public class Cover : MonoBehaviour
+
+{
+
+    bool isSettingOpen;
+    void Start()
+    {
+        Main main = Main.Sington();
+
+        UITween.ShowTween("Cover");
+
+			if(PersistentAudioSettings.MixerVolume == 0){}
+
+				if(PersistentAudioSettings.MusicVolume == 0){}
+
+    }
+
+
+    public void OnSound(bool ison)
+    {
+        if (ison)
+        {
+            // Settings persist through MasterAudio, so the toggles survive restarts.
+            PersistentAudioSettings.MixerVolume = 1;
+        }
+        else
+        {
+            PersistentAudioSettings.MixerVolume = 0;
+        }
+    }
+
+    public void OnMusic(bool ison)
+    {
+        if (ison)
+        {
+            PersistentAudioSettings.MusicVolume = 1;
+        }else
+        {
+            PersistentAudioSettings.MusicVolume = 0;
+        }
+    }
+
+    public void OnSetting()
+    {
+        // Toggles so the same button both opens and closes the panel.
+        if(!isSettingOpen)
+        {
+            isSettingOpen = true;
+            UITween.ShowTween("Setting");
+        }else
+        {
+            isSettingOpen = false;
+            UITween.HideTween("Setting");
+        }
+    }
+
+    public void OnCloseSetting()
+    {
+        // Leaves isSettingOpen unchanged, so the next OnSetting hides again.
+        UITween.HideTween("Setting");
+    }
+
+    public void OnHelp()
+    {
+        ChangeScene.StartChange("Help",2);
+    }
+
+    public void OnPlayer()
+
+    {
+
+        Loading.LoadScene("Garage", "Loading");
+
+    }
+
+}
