@@ -1,0 +1,7 @@
+/// <summary>
+/// The kind of a guide point.
+/// </summary>
+public enum GuideType
+{
+	Other
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks a guide point on the mini map.
+/// </summary>
+public class MiniMapPoint : MonoBehaviour
+{
+}

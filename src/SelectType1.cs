@@ -1,0 +1,6 @@
+/// <summary>
+/// The page selector of the level list.
+/// </summary>
+public class SelectType1 : PageSelect
+{
+}

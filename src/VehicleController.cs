@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Whether the player can drive the vehicle.
+/// </summary>
+public class VehicleController : MonoBehaviour
+{
+	public bool isCanUse;
+}
