@@ -13,6 +13,11 @@ public class Cover : MonoBehaviour
     void Start()
     {
         Main main = Main.Sington();
+        // Marks the pop-up panels closed, as the other menus do, so a flag left open does not turn
+        // the first press of a newPopWinButton into a close.
+        PlayerPrefs.SetInt("popDailyPanel_W", 0);
+        PlayerPrefs.SetInt("popShopPanel_W", 0);
+        PlayerPrefs.SetInt("popSettingPanel_W", 0);
 
         UITween.ShowTween("Cover");
 

@@ -12,6 +12,8 @@ public class _DailyPanelW : eeGames.Widget.Widget
         // Clear the stored open flag on load so a value left from an earlier run does not read as
         // open.
         PlayerPrefs.SetInt("popDailyPanel_W", 0);
+        claimButton.onClick.AddListener(onClaim);
+        watchClaimButton.onClick.AddListener(onWatchClaim);
     }
 
     void OnDestroy()
@@ -30,10 +32,15 @@ public class _DailyPanelW : eeGames.Widget.Widget
 
     void onClaim()
     {
+        dailyBonus.Claim();
     }
 
     void onWatchClaim()
     {
+        // The ad bonus is given only when the ad has been watched.
+        RewardWatchAdButton adButton = watchClaimButton.GetComponent<RewardWatchAdButton>();
+        adButton.finishWatchAdAction = delegate { dailyBonus.ClaimByAd(); };
+        SDKManager.Instance().WatchRewardAd(adButton);
     }
 
     public void setOpen()

@@ -31,10 +31,10 @@ public static partial class Scenes
 		EngineHost.RegisterScene("Help", () => Tween("Help", null).AddComponent<HelpCtrl>());
 		EngineHost.RegisterScene("Shop", () => CoinsLabel());
 
-		EngineHost.RegisterPrefab("ShopPanle_W", () => Obj("ShopPanle_W", null, typeof(_ShopPanelW)));
+		EngineHost.RegisterPrefab("ShopPanle_W", () => Panel(WidgetName.ShopPanle_W, typeof(_ShopPanelW)));
 		EngineHost.RegisterPrefab("SettingPanel_W", () =>
 		{
-			GameObject panel = Obj("SettingPanel_W", null, typeof(_SettingPanelW), typeof(SoundSetting));
+			GameObject panel = Panel(WidgetName.SettingPanel_W, typeof(_SettingPanelW), typeof(SoundSetting));
 			SoundSetting sound = panel.GetComponent<SoundSetting>();
 			sound.sound = Switch("Sound", panel, b => sound.OnSound());
 			sound.music = Switch("Music", panel, b => sound.OnMusic());
@@ -42,15 +42,26 @@ public static partial class Scenes
 		});
 		EngineHost.RegisterPrefab("DailyPanel_W", () =>
 		{
-			GameObject panel = Obj("DailyPanel_W", null, typeof(_DailyPanelW), typeof(DailyBonusCtrl));
+			GameObject panel = Panel(WidgetName.DailyPanel_W, typeof(_DailyPanelW), typeof(DailyBonusCtrl));
 			_DailyPanelW daily = panel.GetComponent<_DailyPanelW>();
 			daily.dailyBonus = panel.GetComponent<DailyBonusCtrl>();
 			daily.claimButton = Press("Claim", panel, null);
 			daily.watchClaimButton = Press("WatchClaim", panel, null);
+			daily.watchClaimButton.gameObject.AddComponent<RewardWatchAdButton>();
 			return panel;
 		});
 		EngineHost.RegisterPrefab("ExitGame", () => new GameObject("ExitGame"));
 		EngineHost.RegisterPrefab("Tip3", () => new GameObject("Tip3"));
+	}
+
+	/// <summary>A widget panel with its isOnlyClose button, Close.</summary>
+	static GameObject Panel(WidgetName name, params System.Type[] scripts)
+	{
+		GameObject panel = Obj(name.ToString(), null, scripts);
+		newPopWinButton close = Add<newPopWinButton>("Close", panel);
+		close.curType = name;
+		close.isOnlyClose = true;
+		return panel;
 	}
 
 	static Coins CoinsLabel()
@@ -60,13 +71,15 @@ public static partial class Scenes
 		return coins;
 	}
 
-	/// <summary>A newPopWinButton for each panel, the back button with its tween, and the house ad.</summary>
+	/// <summary>A newPopWinButton for each panel and the remove-ads one (to the shop), the back button with its tween, and the house ad.</summary>
 	static void PopButtons()
 	{
 		foreach (WidgetName panel in System.Enum.GetValues(typeof(WidgetName)))
 		{
 			Add<newPopWinButton>(panel + "Button", null).curType = panel;
 		}
+		newPopWinButton removeAd = Add<newPopWinButton>("RemoveAdButton", null);
+		removeAd.isRemoveAdButton = true;
 		Tween("topbackBtn", null).AddComponent<topBack>();
 		houseadnew ad = Add<houseadnew>("HouseAd", null);
 		ad.bottom = Obj("HouseAdBottom", null);
