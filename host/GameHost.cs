@@ -90,6 +90,7 @@ public static class GameHost
 			else if (c is Toggle tg) parts.Add("toggle " + (tg.isOn ? "on" : "off"));
 			else if (c is Slider s) parts.Add("slider " + s.value.ToString("0.###", CultureInfo.InvariantCulture));
 			else if (c is Renderer r && r.material) parts.Add("material " + r.material.color + " " + (r.material.mainTexture ? r.material.mainTexture.name : "no texture") + (r.enabled ? "" : " disabled"));
+			else if (c is Camera) parts.Add("angles " + go.transform.eulerAngles);
 			else if (c is UITween u) parts.Add("tween " + u.tweenName + (u.shown ? " shown" : " hidden"));
 		}
 		return string.Join(" | ", parts);

@@ -35,7 +35,8 @@ public class CameraTouchControl : MonoBehaviour {
         // Keeps the pitch between 2 and 89 degrees, so touch drag can never take the camera level
         // with the target or directly above it.
         angle.x = Mathf.Clamp(angle.x,2,89);
-        angle.y += autoRotatrAngularSpeed * Time.deltaTime;
+        if (isRotateAuto)
+            angle.y += autoRotatrAngularSpeed * Time.deltaTime;
 
         // Eases the shown angle toward the target angle at 5 times deltaTime per frame, about 8%
         // of the gap at 60 fps.

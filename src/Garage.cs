@@ -90,6 +90,7 @@ public class Garage : SDKComponent
 		NotificationCenter.DefaultCenter.AddObserver(this, "ChangeBoard");
         if (!DailyBonusCtrl.IsGot())
         {
+            WidgetManager.Instance.Push(WidgetName.DailyPanel_W);
         }
 	}
 
