@@ -66,8 +66,9 @@ public class BusParkMission : MonoBehaviour
 
     {
 
-        // Only the first passenger starts here; NextPeople walks the rest at 2-second intervals.
+        // The first passenger starts here; NextPeople then walks the rest at 2-second intervals.
         list[0].WalkToTarget(info.list);
+        Invoke("NextPeople",2f);
 
     }
 

@@ -19,6 +19,7 @@ public static partial class Scenes
 	static partial void RegisterGarage();
 	static partial void RegisterSelect();
 	static partial void RegisterIngame();
+	static partial void LevelTools(GameObject level);
 
 	/// <summary>An object under parent (a root when null), with the components given.</summary>
 	public static GameObject Obj(string name, GameObject parent, params System.Type[] components)
