@@ -680,6 +680,8 @@ public class CarParkGameRule : MonoBehaviour
 
     {
 
+        TimeManager.scale = 1;
+
 
 
         // A missing next level or one with no time limit returns to the cover scene.

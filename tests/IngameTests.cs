@@ -136,8 +136,10 @@ public class IngameTests : Play
 			string[] w = c.Split(' ');
 			Start("ingame");
 			Main.Sington().GetUserData().nowlevel = int.Parse(w[1]);
+			Time.timeScale = 0;
 			Assert.Matches("scene Loading\n[\\s\\S]*" + w[2], Run("call GameRule " + w[0], "wait 1.1"));
 			Assert.Equal(int.Parse(w[3]), Main.Sington().GetUserData().nowlevel);
+			Assert.Equal(1, Time.timeScale);
 		}
 	}
 

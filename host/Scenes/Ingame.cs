@@ -44,7 +44,6 @@ public static partial class Scenes
 		foreach (string car in new[] { "car1", "car2" })
 		{
 			EngineHost.RegisterPrefab("Bus/" + car, () => Bus(car));
-			for (int p = 1; p < 3; p++) EngineHost.RegisterAsset("CarTex/" + car + "_paint" + p, new Texture());
 		}
 	}
 
