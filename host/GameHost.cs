@@ -89,10 +89,16 @@ public static class GameHost
 			else if (c is Image i) parts.Add("image " + (i.sprite ? i.sprite.name : "none") + " " + i.color + (i.enabled ? "" : " disabled"));
 			else if (c is Toggle tg) parts.Add("toggle " + (tg.isOn ? "on" : "off"));
 			else if (c is Slider s) parts.Add("slider " + s.value.ToString("0.###", CultureInfo.InvariantCulture));
+			else if (c is SpriteRenderer sr) parts.Add("sprite " + sr.color);
+			else if (c is Light l) parts.Add("light " + l.color);
+			else if (c is LensFlare lf) parts.Add("flare " + lf.color);
+			else if (c is Projector p) parts.Add("projector " + (p.enabled ? "on" : "off"));
 			else if (c is Renderer r && r.material) parts.Add("material " + r.material.color + " " + (r.material.mainTexture ? r.material.mainTexture.name : "no texture") + (r.enabled ? "" : " disabled"));
 			else if (c is Camera) parts.Add("angles " + go.transform.eulerAngles);
 			else if (c is UITween u) parts.Add("tween " + u.tweenName + (u.shown ? " shown" : " hidden"));
 		}
+		Transform at = go.transform;
+		if (at.position != Vector3.zero || at.rotation != Quaternion.identity) parts.Add("at " + at.position + " angles " + at.eulerAngles);
 		return string.Join(" | ", parts);
 	}
 }
