@@ -32,6 +32,9 @@ public class CoverTests : Play
 		string shown = Run("show Setting/Sound", "show Setting/Music", "wait 0.5");
 		Assert.Equal(2, shown.Split("toggle off").Length - 1);
 		Assert.DoesNotContain("playlist Cover", shown);
+		Start("SceneSelect");
+		Assert.DoesNotContain("sound", Run("call Level2 OnClick"));
+		Start("Cover");
 		Assert.Contains("toggle on", Run("call Cover OnSound true", "call Setting InitState", "show Setting/Sound"));
 		Run("call Setting/Music OnPointerClick");
 		Start("Cover");
