@@ -1,10 +1,7 @@
-using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
-using static Scenes;
 
 public class ToolTests : Play
 {
@@ -12,50 +9,34 @@ public class ToolTests : Play
 
 	void Level()
 	{
-		Start("Shop");
-		EngineHost.RegisterScene("T", () =>
-		{
-			var lv = Obj("Level", null);
-			typeof(Scenes).GetMethod("LevelTools", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new[] { lv });
-			Obj("FinalPointLoad", lv);
-			road = Add<RoadMapCreator>("Road", lv);
-			road.easyCount = 2; road.mediumCount = road.hardCount = 1;
-			var pieces = Obj("Pieces", lv);
-			pieces.SetActive(false);
-			GameObject Piece(string n, int d)
-			{
-				Map m = Add<Map>(n, pieces);
-				m.easy = d == 1; m.medium = m.isTurn = d == 2; m.hard = d == 3;
-				if (d > 0) m.busStop = Obj("BusStop", m.gameObject);
-				return m.gameObject;
-			}
-			road.maps = new[] { Piece("Easy", 1), Piece("Medium", 2), Piece("Hard", 3) };
-			road.startMap = Piece("Start", 0); road.endMap = Piece("End", 0);
-			road.endParklist.Add(new ParkinfoItem());
-			Obj("Left", lv, typeof(SpriteRenderer), typeof(BackLight));
-			Obj("Right", lv, typeof(SpriteRenderer), typeof(BackLight)).GetComponent<BackLight>().isRight = true;
-			Add<SetCarPositionNode>("Node", lv).meshs = new[] { Add<MeshRenderer>("Mesh", lv) };
-		});
-		EngineHost.LoadScene("T");
+		Start("ingame");
 		Random.InitState(8);
+		road = Get<RoadMapCreator>("RoadMapCreator");
 	}
 
-	static Vector3 Exit(Map m) => new Vector3(m.outMapVec.x, 0, m.outMapVec.y);
+	static T Get<T>(string name) => GameHost.Find(name, true).GetComponent<T>();
 	static int Count(string s, string p) => Regex.Matches(s, p).Count;
+	static Vector3 Exit(Map m) => new Vector3(m.outMapVec.x, 0, m.outMapVec.y);
 
 	[Fact]
 	public void CreatMap()
 	{
 		Level();
-		var list = Run("call Road CrearWorld", "call Road CrearWorld", "list");
-		Assert.Equal(new[] { "Easy", "Easy", "Hard", "Medium" }, road.mapsName.OrderBy(n => n));
-		Assert.True(Count(list, "Road/[^/\n]+\n") == 6 && road.BestTime == 52);
-		Assert.Equal(-Exit(road.loadmap[4]), road.loadmap[5].transform.forward);
-		list = Run("call Road CreatLevel", "list");
-		Assert.True(Count(list, "\nEasy\\(Clone\\)\n") == 2 && !list.Contains("(Clone)/BusStop"));
-		Run("call Road SaveEndPosition");
-		Assert.Equal(2, road.endParklist.Count);
-		Run("call Road clearRandomEndPositionList");
+		var list = Run("call RoadMapCreator CrearWorld", "call RoadMapCreator CrearWorld", "list");
+		Assert.Equal(road.mapsName.Count + 2, Count(list, "RoadMapCreator/[^/\n]+\n"));
+		Assert.Equal(13 * road.mapsName.Count, road.BestTime);
+		list = Run("call RoadMapCreator CreatLevel", "call Straight(Clone) DestoryBusStop", "list");
+		Assert.Equal(road.mapsName.Count(n => n == "Plain"), Count(list, "(?m)^Plain\\(Clone\\)$"));
+		Assert.DoesNotContain("(Clone)/BusStop", list);
+		var plain = road.loadmap.Where(m => m.name == "Plain").ToList();
+		for (int k = 0; k < plain.Count; k++)
+		{
+			var t = GameHost.Find("Plain(Clone)#" + (k + 1), true).transform;
+			Assert.True(t.position == plain[k].transform.position && t.rotation == plain[k].transform.rotation);
+		}
+		Run("call RoadMapCreator SaveEndPosition");
+		Assert.Equal(GameHost.Find("FinalPointLoad", true).transform.localPosition, road.endParklist[2].endPosition);
+		Run("call RoadMapCreator clearRandomEndPositionList");
 		Assert.Empty(road.endParklist);
 	}
 
@@ -63,21 +44,28 @@ public class ToolTests : Play
 	public void QuotasStepsAndTurns()
 	{
 		Level();
-		road.hardCount = 0;
-		road.maps[0].GetComponent<Map>().easy = false;
-		Run("call Road CrearWorld");
-		var names = string.Join(" ", road.mapsName);
-		Assert.True(Count(names, "Medium") == 1 && Count(names, "Hard") == 0);
-		Assert.InRange(Count(names, "Easy"), 250, 450);
+		Run("call RoadMapCreator CrearWorld");
+		var n = road.mapsName;
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { "Straight", "Turn", "Hill" }.Select(m => n.Count(x => x == m)));
+		Assert.InRange(n.Count(x => x == "Plain"), 200, 300);
 		var l = road.loadmap;
-		for (int i = 1; i < l.Count; i++) Assert.Equal(l[i - 1].transform.position + (i > 1 ? Exit(l[i - 1]) : Vector3.forward) * 130, l[i].transform.position);
-		Map turn = l.First(m => m.isTurn);
+		for (int i = 1; i < l.Count; i++)
+		{
+			var entry = i > 1 ? Exit(l[i - 1]) : Vector3.forward;
+			Assert.Equal(l[i - 1].transform.position + entry * 130, l[i].transform.position);
+			Assert.Equal(i < l.Count - 1 ? entry : -entry, l[i].transform.forward);
+		}
+		Map straight = Get<Map>("Straight"), turn = Get<Map>("Turn");
 		foreach (var v in new[] { new Vector2(0, 1), new Vector2(1, 0), new Vector2(0, -1), new Vector2(-1, 0) })
 		{
-			l[1].ChooseRotateRandom(v);
-			Assert.Equal(v, l[1].outMapVec);
-			Assert.Equal(new[] { -1, 1 }, Enumerable.Range(0, 20)
-				.Select(i => { turn.ChooseRotateRandom(v); return (int)(v.x * turn.outMapVec.y - v.y * turn.outMapVec.x); }).Distinct().OrderBy(s => s));
+			straight.ChooseRotateRandom(v);
+			Assert.Equal(v, straight.outMapVec);
+			var left = new Vector2(-v.y, v.x);
+			Assert.Equal(new[] { -1, 1 }, Enumerable.Range(0, 20).Select(_ =>
+			{
+				turn.ChooseRotateRandom(v);
+				return turn.outMapVec == left ? 1 : turn.outMapVec == -left ? -1 : 0;
+			}).Distinct().OrderBy(s => s));
 			Assert.Equal(new Vector3(v.x, 0, v.y), turn.transform.forward);
 		}
 	}
@@ -87,48 +75,70 @@ public class ToolTests : Play
 	{
 		Level();
 		var list = Run("call LevelCreator CreartLevel", "list");
-		Assert.True(Count(list, "/Mission") == 4 && Count(list, "/Final\\d") == 1);
-		var s = GameObject.Find("StartPoint").transform.position;
-		Assert.Equal(new Vector3(s.x, 2.5f, 40), s);
-		Assert.DoesNotContain("Mission" + s.x / 10 + "\n", list);
+		Assert.True(Count(list, "/Mission\\d\n") == 4 && Count(list, "/Final\\d\n") == 1);
+		var s = Get<Transform>("StartPoint").position;
+		int k = (int)s.x / 10;
+		Assert.Equal(new Vector3(10 * k, 2.5f, 40), s);
+		Assert.DoesNotContain("Mission" + k + "\n", list);
+		Assert.True(k > 0);
 	}
 
 	[Fact]
 	public void AICarDrives()
 	{
 		Level();
-		var car = GameObject.Find("AICar").transform;
+		var ai = Get<AICar>("AICar");
+		var car = ai.transform;
 		Run("wait 0.1");
 		for (int i = 0; i < 100; i++)
 		{
 			Vector3 p = car.position, f = car.forward;
+			bool steering = ai.point;
 			Run("wait 0.1");
-			Assert.InRange(Vector3.Angle(f, car.forward), 0, i < 90 ? 10.01f : 0);
+			Assert.InRange(Vector3.Angle(f, car.forward), 0, steering ? 10.01f : 0);
 			Assert.InRange(Vector3.Distance(p, car.position), 0.97f, 1.001f);
 		}
+		Assert.Null(ai.point);
 	}
 
 	[Fact]
 	public void ColoursLoop()
 	{
-		Level();
-		var o = Run(("wait 0.3|show AlarmLamp|show ColorDoor|wait 0.2|show LightChange|wait 0.1|show AlarmLamp|show ColorDoor|wait 0.3|show ColorDoor|"
-			+ "wait 0.1|show LightChange|wait 0.2|show ColorDoor|wait 0.3|show LightChange|wait 0.5|show LightChange").Split('|'));
-		Colours("2002 1001 2002 2222 0101 1101 0202 1001 0022 0202", o);
+		Color r = Color.red, g = Color.green, b = Color.blue;
+		Loop("AlarmLamp", "0.3", o => o.GetComponent<LensFlare>().color, r, Color.white, r);
+		Loop("ColorDoor", "0.3", o => o.GetComponent<Renderer>().material.color, r * .5f, g * .5f, Color.yellow * .5f, r * .5f);
+		Loop("LightChange", "0.5", o => o.GetComponent<Light>().color, r, g, b, g, r, Color.white);
 	}
 
-	// Colours shown, a digit a channel: 0 none, 1 half, 2 full.
-	static void Colours(string expected, string o) => Assert.Equal(expected.Replace(" ", ""),
-		string.Concat(Regex.Matches(o, @"\d\.\d{3}").Select(m => Mathf.RoundToInt(2 * float.Parse(m.Value, CultureInfo.InvariantCulture)))));
+	void Loop(string name, string step, System.Func<GameObject, Color> color, params Color[] expected)
+	{
+		Level();
+		foreach (Color c in expected)
+		{
+			Run("wait " + step);
+			Assert.Equal(c.ToString(), color(GameHost.Find(name, true)).ToString());
+		}
+	}
 
 	[Fact]
 	public void BackLightAndLampCull()
 	{
 		Level();
-		var o = Run(("axis Vertical 1|axis Horizontal 1|wait 1|show Right|show Left|axis Horizontal -1|wait 1|show Left|show Right|axis Vertical 0|wait 1|show Left"
-			+ "|show LampCull|call LampCull OnBecameVisible|show LampCull|call LampCull OnBecameInvisible|show LampCull").Split('|'));
-		Colours("2222 2220 2222 2220 2220", o);
-		Assert.Matches("off(.|\n)*on(.|\n)*off", o);
+		int Lit(string side) => Mathf.RoundToInt(Get<SpriteRenderer>("BackLight" + side).color.a);
+		Run("wait 1");
+		Assert.Equal((0, 0), (Lit("Left"), Lit("Right")));
+		Run("axis Vertical 1", "axis Horizontal 1", "wait 1");
+		Assert.Equal((0, 1), (Lit("Left"), Lit("Right")));
+		Run("axis Horizontal -1", "wait 1");
+		Assert.Equal((1, 0), (Lit("Left"), Lit("Right")));
+		Run("axis Vertical 0", "wait 1");
+		Assert.Equal((0, 0), (Lit("Left"), Lit("Right")));
+		var p = Get<Projector>("LampCull");
+		Assert.False(p.enabled);
+		Run("call LampCull OnBecameVisible");
+		Assert.True(p.enabled);
+		Run("call LampCull OnBecameInvisible");
+		Assert.False(p.enabled);
 	}
 
 	public class Rider : MonoBehaviour { public string seen = ""; void RideCar() => seen += "R"; void UnRideCar() => seen += "U"; }
@@ -137,15 +147,15 @@ public class ToolTests : Play
 	public void GoUpTrigerRides()
 	{
 		Level();
-		var r = GameObject.Find("Vehicle").AddComponent<Rider>();
+		var r = GameHost.Find("Vehicle", true).AddComponent<Rider>();
 		foreach (string n in new[] { "RideCar", "UnRideCar" }) NotificationCenter.DefaultCenter.AddObserver(r, n);
 		var car = r.GetComponent<VehicleController>();
-		var t = GameObject.Find("GoUpTriger").GetComponent<GoUpTriger>();
+		var t = Get<GoUpTriger>("GoUpTriger");
 		Run("key V", "wait 0.9");
 		Assert.False(car.isCanUse);
-		Run("wait 0.2", "call GoUpTriger OnTriggerEnter");
+		Run("wait 0.2", "call GoUpTriger OnTriggerEnter @car1(Clone)");
 		Assert.True(car.isCanUse && t.havePeople);
-		Run("key C", "wait 1.1", "call GoUpTriger OnTriggerExit");
+		Run("key C", "wait 1.1", "call GoUpTriger OnTriggerExit @car1(Clone)");
 		Assert.False(car.isCanUse || t.havePeople);
 		Assert.Equal("RU", r.seen);
 	}
@@ -154,7 +164,8 @@ public class ToolTests : Play
 	public void SetCarPositionNodeHidesItsMarker()
 	{
 		Level();
-		Run("wait 0.1");
-		Assert.True(!GameObject.Find("Mesh").GetComponent<Renderer>().enabled && GameObject.Find("Node"));
+		var o = Run("wait 0.1", "show StartNode", "show Marker");
+		Assert.Contains("StartNode | active", o);
+		Assert.Contains("texture disabled", o);
 	}
 }
