@@ -63,10 +63,7 @@ public static class GameHost
 	{
 		int n = 1, hash = name.LastIndexOf('#');
 		if (hash > 0) { n = int.Parse(name.Substring(hash + 1)); name = name.Substring(0, hash); }
-		string[] parts = name.Split('/');
-		var found = EngineHost.Objects.Where(g => (inactiveToo || g.activeInHierarchy) && EngineHost.PathOf(g).EndsWith(name)
-			&& EngineHost.PathOf(g).Split('/').Reverse().Take(parts.Length).Reverse().SequenceEqual(parts))
-			.OrderBy(g => g.activeInHierarchy ? 0 : 1).ToList();
+		var found = EngineHost.FindAll(name, inactiveToo).OrderBy(g => g.activeInHierarchy ? 0 : 1).ToList();
 		if (found.Count < n) throw new ArgumentException("no object " + name + (n > 1 ? "#" + n : ""));
 		return found[n - 1];
 	}

@@ -496,11 +496,11 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key) { Input.pressed.Add(key); }
 		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
 		public static IEnumerable<GameObject> Objects { get { return Engine.Live(); } }
-		/// <summary>Active scene objects whose name, or path ending, is nameOrPath.</summary>
-		public static List<GameObject> FindAll(string nameOrPath)
+		/// <summary>Scene objects (active ones unless inactiveToo) whose name, or path ending, is nameOrPath.</summary>
+		public static List<GameObject> FindAll(string nameOrPath, bool inactiveToo = false)
 		{
 			var parts = nameOrPath.Trim('/').Split('/');
-			return Engine.Live().Where(g => g.activeInHierarchy && Matches(g.transform, parts, parts.Length - 1)).ToList();
+			return Engine.Live().Where(g => (inactiveToo || g.activeInHierarchy) && Matches(g.transform, parts, parts.Length - 1)).ToList();
 		}
 		static bool Matches(Transform t, string[] parts, int i)
 		{

@@ -17,16 +17,7 @@ public static partial class Scenes
 			if ((string)d["_gdeSchema"] == "Item") EngineHost.RegisterAsset("CarTex/" + d["resouce"], new Texture());
 			if ((string)d["_gdeSchema"] != "Car") continue;
 			string car = e.Key, show = (string)d["toshow"];
-			EngineHost.RegisterPrefab("ShowBus/" + show, () =>
-			{
-				PartyBusofWheelModel bus = Add<PartyBusofWheelModel>(show, null);
-				bus.CarName = car;
-				bus.body = Add<MeshRenderer>("Body", bus.gameObject).material = new Material();
-				GameObject wheels = Obj("Wheels", bus.gameObject);
-				bus.currentWheel = new Transform[4];
-				for (int i = 0; i < 4; i++) bus.currentWheel[i] = Obj("Wheel" + i, wheels).transform;
-				return bus.gameObject;
-			});
+			EngineHost.RegisterPrefab("ShowBus/" + show, () => BusModel(show, car).gameObject);
 		}
 		EngineHost.RegisterScene("Garage", () =>
 		{
@@ -60,6 +51,18 @@ public static partial class Scenes
 			check.dailyRed2 = Obj("DailyRed2", null);
 			Obj("Camera", null, typeof(Camera), typeof(CameraTouchControl));
 		});
+	}
+
+	/// <summary>A bus with the car's PartyBusofWheelModel: a body material that a renderer shows, four wheel holders.</summary>
+	static PartyBusofWheelModel BusModel(string name, string car)
+	{
+		PartyBusofWheelModel bus = Add<PartyBusofWheelModel>(name, null);
+		bus.CarName = car;
+		bus.body = Add<MeshRenderer>("Body", bus.gameObject).material = new Material();
+		GameObject wheels = Obj("Wheels", bus.gameObject);
+		bus.currentWheel = new Transform[4];
+		for (int i = 0; i < 4; i++) bus.currentWheel[i] = Obj("Wheel" + i, wheels).transform;
+		return bus;
 	}
 
 	/// <summary>A banner tween holding an ItemListCtrl, its plane and an ItemBuyButton template of the type.</summary>

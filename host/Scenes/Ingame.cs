@@ -19,10 +19,10 @@ public static partial class Scenes
 			ui.gameTimeText = Label("Time", u);
 			ui.goodText = Label("Goods", u);
 			ui.infoText = Label("Info", Tween("ShowInfo", u));
-			ui.pause = Panel("Pause", u);
-			ui.fail = Panel("Fail", u);
+			ui.pause = ClosedPanel("Pause", u);
+			ui.fail = ClosedPanel("Fail", u);
 			ui.failInfoText = Label("FailInfo", ui.fail);
-			GameObject win = ui.win = Panel("win", u);
+			GameObject win = ui.win = ClosedPanel("win", u);
 			foreach (string t in new[] { "Star1", "Star2", "Star3", "winOver" }) Tween(t, win);
 			ui.starBonue = Label("StarBonus", win);
 			ui.timeBonus = Label("GoodBonus", win);
@@ -47,7 +47,7 @@ public static partial class Scenes
 		}
 	}
 
-	static GameObject Panel(string tweenName, GameObject parent)
+	static GameObject ClosedPanel(string tweenName, GameObject parent)
 	{
 		GameObject panel = Tween(tweenName, parent);
 		panel.SetActive(false);
@@ -70,13 +70,8 @@ public static partial class Scenes
 
 	static GameObject Bus(string car)
 	{
-		GameObject bus = Obj(car, null, typeof(RCCCarControllerV2), typeof(PartyBusofWheelModel), typeof(Rigidbody), typeof(Collider));
-		PartyBusofWheelModel model = bus.GetComponent<PartyBusofWheelModel>();
-		model.CarName = car;
-		model.body = Add<MeshRenderer>("Body", bus).material = new Material();
-		GameObject wheels = Obj("Wheels", bus);
-		model.currentWheel = new Transform[4];
-		for (int i = 0; i < 4; i++) model.currentWheel[i] = Obj("Wheel" + i, wheels).transform;
+		GameObject bus = BusModel(car, car).gameObject;
+		foreach (System.Type t in new[] { typeof(RCCCarControllerV2), typeof(Rigidbody), typeof(Collider) }) bus.AddComponent(t);
 		foreach (string view in new[] { "Camera1", "Camera2", "Camera3", "Camera4", "Dead" }) Obj(view, bus);
 		Add<MissionArrow>("MissionArrow", bus).target = bus.transform;
 		Obj("BackLightLeft", bus, typeof(SpriteRenderer), typeof(BackLight));
