@@ -16,7 +16,7 @@ public class Loading : MonoBehaviour
 
 	void Update()
 	{
-		// Unscaled, as the win screen leaves the time scale at 0.
+		// Unscaled, so the loading screen never waits on the game's time scale.
 		waitTime -= Time.unscaledDeltaTime;
 		if (waitTime <= 0 && !string.IsNullOrEmpty(nextScene))
 		{

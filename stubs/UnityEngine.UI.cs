@@ -32,9 +32,7 @@ namespace UnityEngine.EventSystems
 	public interface IEventSystemHandler { }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-	public class BaseEventData { }
-	public class PointerEventData : BaseEventData { public Vector2 position; }
+	public class PointerEventData { }
 	public class UIBehaviour : MonoBehaviour { }
 }
 
@@ -46,12 +44,10 @@ namespace UnityEngine.UI
 		public virtual Color color { get { return _color; } set { _color = value; } }
 		public RectTransform rectTransform { get { return (RectTransform)transform; } }
 	}
-	public class MaskableGraphic : Graphic { }
-	public class Text : MaskableGraphic { public string text = ""; }
-	public class Image : MaskableGraphic
+	public class Text : Graphic { public string text = ""; }
+	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1;
 		public void SetNativeSize() { if (sprite) rectTransform.sizeDelta = new Vector2(sprite.width, sprite.height); }
 	}
 	public class Selectable : UIBehaviour
