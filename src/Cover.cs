@@ -68,7 +68,7 @@ public class Cover : MonoBehaviour
 
     public void OnCloseSetting()
     {
-        // Leaves isSettingOpen unchanged, so the next OnSetting hides again.
+        isSettingOpen = false;
         UITween.HideTween("Setting");
     }
 

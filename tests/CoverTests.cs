@@ -42,13 +42,13 @@ public class CoverTests : Play
 	}
 
 	[Fact]
-	public void SettingButtonTogglesThePanelAndCloseLeavesTheToggle()
+	public void SettingButtonTogglesThePanelAndCloseMarksItClosed()
 	{
 		Start("Cover");
 		Assert.Contains("tween Setting shown", Run("call Cover OnSetting", "show Setting"));
 		Assert.Contains("tween Setting hidden", Run("call Cover OnSetting", "show Setting"));
 		Run("call Cover OnSetting", "call Cover OnCloseSetting");
-		Assert.Contains("tween Setting hidden", Run("call Cover OnSetting", "show Setting"));
+		Assert.Contains("tween Setting shown", Run("call Cover OnSetting", "show Setting"));
 	}
 
 	[Fact]
