@@ -543,8 +543,9 @@ public class CarParkGameRule : MonoBehaviour
 			Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars = starnum;
 		}
 
-		// Unlocks the next level whether or not it exists in the data.
-		Main.Sington ().GetNowLevelData (Main.Sington ().GetUserData ().nowlevel + 1).isunlcok = true;
+		// Unlocks the next level where it exists in the data.
+		if (Main.Sington ().GetNowLevelData (Main.Sington ().GetUserData ().nowlevel + 1) != null)
+			Main.Sington ().GetNowLevelData (Main.Sington ().GetUserData ().nowlevel + 1).isunlcok = true;
 
 		uiCtrl.SetWinInfo(addmoney ,nowGoods * 200,"x"+ addpoint + "    x"+Main.Sington().GetNowLevelData(level).money, "x" + nowGoods + "    x200");
 

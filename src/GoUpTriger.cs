@@ -5,7 +5,8 @@ using GameDataEditor;
 using DarkTonic.MasterAudio;
 
 /// <summary>
-/// Keys V and C fade to riding or leaving the car; the fade calls DoRide or DoUnRide by name.
+/// While someone is in the trigger, keys V and C fade to riding or leaving the car; the fade calls
+/// DoRide or DoUnRide by name.
 /// </summary>
 public class GoUpTriger : MonoBehaviour
 {
@@ -19,6 +20,8 @@ public class GoUpTriger : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
+		if(!havePeople)
+			return;
 		if(Input.GetKeyDown(KeyCode.V))
 		{
 			FadeEffect.DoFade(1,gameObject,"DoRide",0);

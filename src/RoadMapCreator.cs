@@ -143,10 +143,9 @@ public class  RoadMapCreator : MonoBehaviour
 		easyCountSave = easyCount;
 		mediumCountSave = mediumCount;
 		hardCountSave = hardCount;
-		// CreatOne never lowers a count below zero, so this loop ends only through the
-		// 1000-attempt cap.
+		// Runs until every difficulty quota is used up, or at most 1000 attempts.
 		int safe = 1000;
-		while (easyCountSave >= 0 && mediumCountSave >= 0 && hardCountSave >= 0)
+		while (easyCountSave > 0 || mediumCountSave > 0 || hardCountSave > 0)
 		{
 
 			CreatOne();

@@ -67,7 +67,7 @@ public class _SceneSelect : SDKComponent {
          sceneList[i].GetComponent<_SceneButton>().LoadData(keys[i]);
         }
 
-        var randomNumber = Random.Range(0, sceneList.Count - 1);
+        var randomNumber = Random.Range(0, sceneList.Count);
        
         nowButton = sceneList[randomNumber].GetComponent<_SceneButton>();
         NotificationCenter.DefaultCenter.PostNotification( nowButton, "ChooseScene");

@@ -127,6 +127,7 @@ public class SelectTests : Play
 		Assert.Matches("PointOn.*\n.*image Point ", Run("wait 0.2", "show point0", "show point1"));
 		Assert.Matches("image Point .*\n.*PointOn", Run("call SelectType1 NextPage", "call SelectType1 NextPage", "wait 0.1", "show point0", "show point1"));
 		Assert.Contains("PointOn", Run("call SelectType1 LastPage", "wait 0.1", "show point0"));
+		Assert.Contains("PointOn", Run("call SelectType1 Creat", "call SelectType1 NextPage", "wait 0.1", "show point1"));
 		Assert.DoesNotContain("scene", Run("call LevelIcon(Clone)#2 OnClick"));
 		Assert.Matches("scene Loading\n(.|\n)*Garage", Run("call LevelSelect Back", "wait 1.05"));
 	}

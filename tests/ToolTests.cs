@@ -47,7 +47,7 @@ public class ToolTests : Play
 		Run("call RoadMapCreator CrearWorld");
 		var n = road.mapsName;
 		Assert.Equal(new[] { 1, 1, 1 }, new[] { "Straight", "Turn", "Hill" }.Select(m => n.Count(x => x == m)));
-		Assert.InRange(n.Count(x => x == "Plain"), 200, 300);
+		Assert.NotEqual("Plain", n[n.Count - 1]);
 		var l = road.loadmap;
 		for (int i = 1; i < l.Count; i++)
 		{
@@ -151,9 +151,9 @@ public class ToolTests : Play
 		foreach (string n in new[] { "RideCar", "UnRideCar" }) NotificationCenter.DefaultCenter.AddObserver(r, n);
 		var car = r.GetComponent<VehicleController>();
 		var t = Get<GoUpTriger>("GoUpTriger");
-		Run("key V", "wait 0.9");
+		Run("call GoUpTriger OnTriggerEnter @car1(Clone)", "key V", "wait 0.9");
 		Assert.False(car.isCanUse);
-		Run("wait 0.2", "call GoUpTriger OnTriggerEnter @car1(Clone)");
+		Run("wait 0.2");
 		Assert.True(car.isCanUse && t.havePeople);
 		Run("key C", "wait 1.1", "call GoUpTriger OnTriggerExit @car1(Clone)");
 		Assert.False(car.isCanUse || t.havePeople);
