@@ -2,7 +2,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-/// <summary>Issue 3: the game's data and the cover screen.</summary>
+/// <summary>The game's data and the cover screen.</summary>
 public class CoverTests : Play
 {
 	[Fact]

@@ -3,7 +3,7 @@ using GameDataEditor;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 4: the garage.</summary>
+/// <summary>The garage.</summary>
 public class GarageTests : Play
 {
 	const string Yes = "call InfoWindows/Yes OnPointerClick", Coin = "call WatchAdToUnlockItem/Coin OnPointerClick";

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 7: playing a level.</summary>
+/// <summary>Playing a level.</summary>
 public class IngameTests : Play
 {
 	const string Enter = " OnTriggerEnter @car1(Clone)";

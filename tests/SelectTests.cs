@@ -2,7 +2,7 @@ using GameDataEditor;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 6: SceneSelect, and the older MapSelect and LevelSelect screens.</summary>
+/// <summary>SceneSelect, and the older MapSelect and LevelSelect screens.</summary>
 public class SelectTests : Play
 {
 	static GDEUserDataData User => Main.Sington().GetUserData();
