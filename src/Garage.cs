@@ -57,10 +57,10 @@ public class Garage : SDKComponent
         for (int i = 0; i < list.Count; i++)
 		{
 		
-			GDECarData nowdate;
+			GDECarData nowData;
 			// Lists are built in key order, so carShows[i] always matches cars[i].
-			Main.Sington().GetGameDate().TryGetCustom(list[i],out nowdate);
-			cars.Add(nowdate);
+			Main.Sington().GetGameData().TryGetCustom(list[i],out nowData);
+			cars.Add(nowData);
 		
 		}		
 		

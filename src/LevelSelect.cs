@@ -18,7 +18,7 @@ public class LevelSelect : MonoBehaviour
 		foreach(string key in keys)
 		{
 			GDELevelDataData data;
-			Main.Sington().GetGameDate().TryGetCustom(key,out data);
+			Main.Sington().GetGameData().TryGetCustom(key,out data);
 			// Only levels whose belongscene matches the user's nowScene are listed.
 			if(data.belongscene==Main.Sington().GetUserData().nowScene)
 			{
@@ -32,7 +32,7 @@ public class LevelSelect : MonoBehaviour
 		for(int i=0;i<icons.Count;i++)
 		{
 			GDELevelDataData data;
-			Main.Sington().GetGameDate().TryGetCustom(levelslist[i],out data);
+			Main.Sington().GetGameData().TryGetCustom(levelslist[i],out data);
 			// Drops the first five characters of the key, then parses the rest as the level
 			// number.
 			icons[i].GetComponent<LevelIcon>().level=int.Parse(data.Key.Remove(0,5));

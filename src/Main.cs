@@ -9,7 +9,7 @@ using eeGames.Widget;
 public class Main : MonoBehaviour
 {
 	/// <summary>
-	/// Data must load before any GetGameDate or GetKeysBySchema call.
+	/// Data must load before any GetGameData or GetKeysBySchema call.
 	/// </summary>
 	void Awake()
 	{
@@ -28,8 +28,8 @@ public class Main : MonoBehaviour
 	/// 游戏中获取数据格式等于==>Main.Sington().数据库中表名=数据index
 	/// 表-行
 	/// </summary>
-	/// <returns>The game date.</returns>
-	public Dictionary<string, object>  GetGameDate()
+	/// <returns>The game data.</returns>
+	public Dictionary<string, object>  GetGameData()
 	{
 		return GDEDataManager.DataDictionary;
 	}
@@ -47,14 +47,14 @@ public class Main : MonoBehaviour
     public GDELevelDataData GetNowLevelData(int levelIndex)
     {
         GDELevelDataData nowData;
-        GetGameDate().TryGetCustom("level" + levelIndex, out nowData);
+        GetGameData().TryGetCustom("level" + levelIndex, out nowData);
         return nowData;
     }
 	
 	public GDEUserDataData GetUserData()
 	{		
         GDEUserDataData nowData;
-        GetGameDate().TryGetCustom("UserData", out nowData);
+        GetGameData().TryGetCustom("UserData", out nowData);
         return nowData;
 		
 	}

@@ -41,7 +41,7 @@ public class PartyBusofWheelModel : MonoBehaviour
 	public void FreashPartyBusSurface()
 	{
 		GameDataEditor.GDECarData targetData;
-		Main.Sington().GetGameDate().TryGetCustom(CarName, out targetData);
+		Main.Sington().GetGameData().TryGetCustom(CarName, out targetData);
 		// If no car data exists under CarName, the car is left exactly as it is.
 		if (targetData != null)
 		{

@@ -23,7 +23,7 @@ public class _LevelSelect : MonoBehaviour {
         List<string> temp = Main.Sington().GetKeysBySchema("LevelData");
         foreach (string key in temp) { 
          GDELevelDataData levelData;
-            Main.Sington().GetGameDate().TryGetCustom(key,out levelData);
+            Main.Sington().GetGameData().TryGetCustom(key,out levelData);
             if (levelData.belongscene == Main.Sington().GetUserData().nowScene) {
                 keys.Add(key);
             }
@@ -32,7 +32,7 @@ public class _LevelSelect : MonoBehaviour {
         for (int i = 0; i < levelList.Count; i++)
         {
             GDELevelDataData levelData;
-            Main.Sington().GetGameDate().TryGetCustom(keys[i], out levelData);
+            Main.Sington().GetGameData().TryGetCustom(keys[i], out levelData);
             // The level number is the key with its first five characters removed. A key ending in
             // 12 after those characters gives level 12, and int.Parse throws if the rest is not
             // numeric.

@@ -29,7 +29,7 @@ public class _SceneButton : SDKComponent {
 	}
 
     public void LoadData(string key) {
-        Main.Sington().GetGameDate().TryGetCustom(key, out data);
+        Main.Sington().GetGameData().TryGetCustom(key, out data);
 
         // needCoin and needMoney are kept as display strings, and _SceneSelect copies them
         // straight into its price labels.

@@ -25,7 +25,7 @@ public class _SceneSelect : SDKComponent {
         NotificationCenter.DefaultCenter.AddObserver(this, "ChooseScene");
         if(WatchADsReward != null)
         {
-            WatchADsReward.finishWatchAdAction = SuccessFullyUpgradeCars;
+            WatchADsReward.finishWatchAdAction = SuccessFullyUnlockScene;
             WatchADsReward.availableActionButton = OnClickWatchVideo;
         }
     }
@@ -34,7 +34,7 @@ public class _SceneSelect : SDKComponent {
     /// is set before LoadData, so the button redraws unlocked. Reposting ChooseScene then switches
     /// the panel to level selection.
     /// </summary>
-    void SuccessFullyUpgradeCars() {
+    void SuccessFullyUnlockScene() {
         nowButton.data.isunlcok = true;
         Main.Sington().GetUserData().nowScene = this.nowButton.data.Key;
         nowButton.LoadData(this.nowButton.data.Key);

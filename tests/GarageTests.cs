@@ -11,7 +11,7 @@ public class GarageTests : Play
 	static string Show(params string[] o) { return Run(o.Select(x => "show " + x).ToArray()); }
 	static GDEUserDataData User { get { return Main.Sington().GetUserData(); } }
 	static void Has(string p, params string[] s) { foreach (string x in s) Assert.Contains(x, p); }
-	static T Data<T>(string key) where T : IGDEData, new() { Main.Sington().GetGameDate().TryGetCustom(key, out T v); return v; }
+	static T Data<T>(string key) where T : IGDEData, new() { Main.Sington().GetGameData().TryGetCustom(key, out T v); return v; }
 
 	[Fact]
 	public void OpensOnTheUsersCarAndBrowsesToTheEnds()

@@ -14,7 +14,7 @@ public class IngameTests : Play
 	{
 		Start("ingame");
 		Main.Sington().GetUserData().nowcar = "car2";
-		Main.Sington().GetGameDate().TryGetCustom("car2", out GameDataEditor.GDECarData car);
+		Main.Sington().GetGameData().TryGetCustom("car2", out GameDataEditor.GDECarData car);
 		car.nowLevel = 1;
 		Start("ingame");
 		string o = Run("wait 1.5", "show Time", "show Goods", "show car2(Clone)/Body", "wait 0.6", "list");

@@ -9,7 +9,7 @@ public class SelectTests : Play
 
 	static GDESceneDataData Map(string key)
 	{
-		Main.Sington().GetGameDate().TryGetCustom(key, out GDESceneDataData data);
+		Main.Sington().GetGameData().TryGetCustom(key, out GDESceneDataData data);
 		return data;
 	}
 
