@@ -24,7 +24,7 @@ public class LevelCreator : MonoBehaviour
 	}
 	
 	[ContextMenu("CreatLevel")]
-	void CreartLevel()
+	void CreatLevel()
 	{
 		// Needs more than number entries in missionlist, or Random.Range gives an empty range.
 		for(int i=0;i<number;i++)

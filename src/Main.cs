@@ -36,9 +36,9 @@ public class Main : MonoBehaviour
 
 	public List<string> GetKeysBySchema(string schemaName)
 	{
-		List<string> GetKeys;
-		GDEDataManager.GetAllDataKeysBySchema(schemaName,out GetKeys);
-		return GetKeys;
+		List<string> keys;
+		GDEDataManager.GetAllDataKeysBySchema(schemaName,out keys);
+		return keys;
 	}
 
     public int nowLevel = 1;

@@ -88,10 +88,10 @@ public class  RoadMapCreator : MonoBehaviour
     }
 	[ContextMenu("添加停车点位置")]
     public void SaveEndPosition() {
-        ParkinfoItem a = new ParkinfoItem();
-        a.endPosition = GameObject.Find("FinalPointLoad").transform.localPosition;
-        a.endRotation= GameObject.Find("FinalPointLoad").transform.localEulerAngles;
-        endParklist.Add(a);
+        ParkinfoItem item = new ParkinfoItem();
+        item.endPosition = GameObject.Find("FinalPointLoad").transform.localPosition;
+        item.endRotation= GameObject.Find("FinalPointLoad").transform.localEulerAngles;
+        endParklist.Add(item);
     }
 
 	/// <summary>
@@ -131,7 +131,7 @@ public class  RoadMapCreator : MonoBehaviour
 	}
 
 	[ContextMenu("CreatMap")]
-	void CrearWorld()
+	void CreatWorld()
 	{
 		Clear();
 

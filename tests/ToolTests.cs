@@ -22,7 +22,7 @@ public class ToolTests : Play
 	public void CreatMap()
 	{
 		Level();
-		var list = Run("call RoadMapCreator CrearWorld", "call RoadMapCreator CrearWorld", "list");
+		var list = Run("call RoadMapCreator CreatWorld", "call RoadMapCreator CreatWorld", "list");
 		Assert.Equal(road.mapsName.Count + 2, Count(list, "RoadMapCreator/[^/\n]+\n"));
 		Assert.Equal(13 * road.mapsName.Count, road.BestTime);
 		list = Run("call RoadMapCreator CreatLevel", "call Straight(Clone) DestoryBusStop", "list");
@@ -44,7 +44,7 @@ public class ToolTests : Play
 	public void QuotasStepsAndTurns()
 	{
 		Level();
-		Run("call RoadMapCreator CrearWorld");
+		Run("call RoadMapCreator CreatWorld");
 		var n = road.mapsName;
 		Assert.Equal(new[] { 1, 1, 1 }, new[] { "Straight", "Turn", "Hill" }.Select(m => n.Count(x => x == m)));
 		Assert.NotEqual("Plain", n[n.Count - 1]);
@@ -74,7 +74,7 @@ public class ToolTests : Play
 	public void CreatLevel()
 	{
 		Level();
-		var list = Run("call LevelCreator CreartLevel", "list");
+		var list = Run("call LevelCreator CreatLevel", "list");
 		Assert.True(Count(list, "/Mission\\d\n") == 4 && Count(list, "/Final\\d\n") == 1);
 		var s = Get<Transform>("StartPoint").position;
 		int k = (int)s.x / 10;
