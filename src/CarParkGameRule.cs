@@ -136,7 +136,7 @@ public class CarParkGameRule : MonoBehaviour
     void Start()
 
     {
-        SDKManager.Instance().ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialHouseAd); ;
+        SDKManager.Instance().ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialHouseAd);
 
 		isPlayAni = false;
 

@@ -12,7 +12,7 @@ public class Cover : MonoBehaviour
     bool isSettingOpen;
     void Start()
     {
-        Main main = Main.Sington();
+        Main.Sington();
         // Marks the pop-up panels closed, as the other menus do, so a flag left open does not turn
         // the first press of a newPopWinButton into a close.
         PlayerPrefs.SetInt("popDailyPanel_W", 0);

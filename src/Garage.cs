@@ -70,7 +70,7 @@ public class Garage : SDKComponent
         {
             // Prefab name comes from the car data; a missing Resources asset fails here before any
             // page is drawn.
-            GameObject go = Instantiate(Resources.Load<GameObject>("ShowBus/" + cars[i].toshow)) as GameObject;
+            GameObject go = Instantiate(Resources.Load<GameObject>("ShowBus/" + cars[i].toshow));
             go.transform.SetParent(busSpace,false);
             carShows.Add(go);
             // If no key matches the saved car, nowCar stays at its inspector value.

@@ -18,7 +18,7 @@ public class LevelListMaker : MonoBehaviour
 		List<GameObject> list = new List<GameObject>();
 		for (int i = 0; i < count; i++)
 		{
-			GameObject obj = Instantiate(copy) as GameObject;
+			GameObject obj = Instantiate(copy);
 			obj.transform.SetParent(copy.transform.parent);
 			obj.transform.localScale = copy.transform.localScale;
 			obj.SetActive(true);

@@ -126,7 +126,7 @@ public class  RoadMapCreator : MonoBehaviour
 			}
 		}
 		//终点
-		GameObject end = Instantiate(endMap, endMapPosition, Quaternion.Euler(endMapAngle)) as GameObject;
+		Instantiate(endMap, endMapPosition, Quaternion.Euler(endMapAngle));
 
 	}
 

@@ -48,7 +48,7 @@ public class SceneButton : SDKComponent
 	/// <param name="key">Key.</param>
 	public void LoadData(string key)
 	{
-		Main.Sington().GetGameData().TryGetCustom<string, object,GDESceneDataData>(key,out data);
+		Main.Sington().GetGameData().TryGetCustom(key,out data);
 
 		view.sprite = Resources.Load<Sprite>("Icon/" + data.viewImage);
 		needCoin.text = "" + data.money;

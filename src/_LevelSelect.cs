@@ -20,8 +20,7 @@ public class _LevelSelect : MonoBehaviour {
         List<string> keys = new List<string>();
         // Collects the keys of levels that belong to the currently selected scene, in schema
         // order.
-        List<string> temp = Main.Sington().GetKeysBySchema("LevelData");
-        foreach (string key in temp) { 
+        foreach (string key in Main.Sington().GetKeysBySchema("LevelData")) { 
          GDELevelDataData levelData;
             Main.Sington().GetGameData().TryGetCustom(key,out levelData);
             if (levelData.belongscene == Main.Sington().GetUserData().nowScene) {

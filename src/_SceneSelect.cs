@@ -59,8 +59,7 @@ public class _SceneSelect : SDKComponent {
         initPopPrefabs();
 
 
-        List<string> keys = new List<string>();
-        keys = Main.Sington().GetKeysBySchema("SceneData");
+        List<string> keys = Main.Sington().GetKeysBySchema("SceneData");
         // Buttons are filled by index from the SceneData keys, so there must be at least as many
         // keys as buttons.
         for (int i = 0; i < sceneList.Count; i++) {
