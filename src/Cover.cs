@@ -21,10 +21,6 @@ public class Cover : MonoBehaviour
 
         UITween.ShowTween("Cover");
 
-			if(PersistentAudioSettings.MixerVolume == 0){}
-
-				if(PersistentAudioSettings.MusicVolume == 0){}
-
     }
 
 

@@ -118,8 +118,6 @@ public class  RoadMapCreator : MonoBehaviour
                     { 
                        map.GetComponent<Map>().DestoryBusStop();
                     }
-                    else {
-                    }
                     
 				}
 
