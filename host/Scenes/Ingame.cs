@@ -36,7 +36,7 @@ public static partial class Scenes
 			// The level's start map adds its guide point after this one.
 			Add<GuidePointManeger>("GuidePointManeger", null).guidePointList.Add(Guide("Guide1", null, new Vector3(0, 0, 100)));
 		});
-		for (int n = 1; n <= 6; n++)
+		for (int n = 1; n <= MapCount * LevelsPerMap; n++)
 		{
 			int level = n;
 			EngineHost.RegisterPrefab("Level/Level" + n, () => Level(level));
